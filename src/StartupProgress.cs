@@ -15,12 +15,14 @@ namespace WinFormsTestApp
         }
 
         /// <summary>
-        /// The collection runs on the UI thread, so the label is repainted at once.
+        /// The collection runs on the UI thread, so the label is repainted at once and the paint is
+        /// sent to the display before the next step blocks the thread.
         /// </summary>
         public void SetStatus(string strStatusKey)
         {
             StatusLabel.Text = MessageStrings.GetString(strStatusKey);
             StatusLabel.Refresh();
+            Application.DoEvents();
         }
     }
 }
