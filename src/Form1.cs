@@ -242,6 +242,7 @@ namespace WinFormsTestApp
                 if ((xe.Element("IEVersion") != null) && (xe.Element("IEVersion").Attribute("Version") != null))
                 {
                     RequiredIE.strVersion = xe.Element("IEVersion").Attribute("Version").Value;
+                    RequiredIE.dVersion = Convert.ToDouble(String.Join(".", RequiredIE.strVersion.Split('.').Take(2)), System.Globalization.CultureInfo.InvariantCulture);
                 }
 
                 // .NET Framework Requirements
@@ -1063,7 +1064,7 @@ namespace WinFormsTestApp
                 if (xdResults.Element("Application").Element("Information") == null)
                 {
                     xdResults.Element("Application").Add(new XElement("Information"));
-                    xdResults.Element("Application").Element("Information").SetAttributeValue("Heading", Message.GetString("BlockingIssuesFound"));
+                    xdResults.Element("Application").Element("Information").SetAttributeValue("Heading", Message.GetString("InformationFound"));
                     xdResults.Element("Application").Element("Information").SetAttributeValue("HeadingNone", Message.GetString("NoInformationFound"));
                 }
                 foreach (Form1.Result result in blocking)

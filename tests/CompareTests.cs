@@ -185,5 +185,32 @@ namespace WinFormsTestApp.Tests
                 Message("RecommendedBitsPerPixel", "Product", 24u, 32u) + Message("RecommendedDirectXVersion", "Product", "11.0", "11.1") +
                 Message("RecommendedDedicatedMemory", "Product", 512u, 1024u) + Message("RecommendedTotalMemory", "Product", 1024u, 2048u), fair.GetResults(Form1.Level.Warning));
         }
+
+        [Theory]
+        [InlineData("11.1.9600", true)]
+        [InlineData("9.0", false)]
+        public void ABrowserOlderThanTheRequiredIsAnError(string strRequired, bool bTooOld)
+        {
+            Form1.App app = Helpers.App("<IEVersion Version='" + strRequired + "' />");
+            computer.IE.dVersion = 11.0;
+            computer.IE.strVersion = "11.0.0.0";
+
+            app.Compare(computer);
+
+            Assert.Equal(bTooOld ? Message("RequiredIE", "Product", strRequired, "11.0.0.0") : "", app.results.GetResults(Form1.Level.Error));
+        }
+
+        [Fact]
+        public void TheReportHeadsEachSectionWithItsOwnKey()
+        {
+            Form1.Results results = new Form1.Results();
+            results.AddResult("noted ", "Processor", Form1.Level.Info);
+
+            XElement report = results.ToXML(new XDocument(new XElement("Application"))).Root;
+
+            Assert.Equal(new[] { "BlockingIssuesFound", "ErrorsFound", "WarningsFound", "InformationFound" }.Select(strings.GetString),
+                new[] { "Blocking", "Errors", "Warnings", "Information" }.Select(section => report.Element(section).Attribute("Heading").Value));
+            Assert.Equal("noted ", report.Element("Information").Element("Entry").Attribute("Value").Value);
+        }
     }
 }
