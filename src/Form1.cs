@@ -279,12 +279,16 @@ namespace WinFormsTestApp
                     }
                     else
                     {
-                        // If only ReleaseDWORD is given, it stands for both values. Otherwise the
-                        // smaller of the two becomes the requirement: 461808 and 461814 give
-                        // 461808.
+                        // If only one release attribute is given, it stands for both values.
+                        // Otherwise the smaller of the two becomes the requirement: 461808 and
+                        // 461814 give 461808.
                         if (nNew == 0)
                         {
                             nNew = nOld;
+                        }
+                        if (nOld == 0)
+                        {
+                            nOld = nNew;
                         }
                         RequiredDOTNET = new DOTNETVersion((nNew < nOld ? nNew : nOld));
                     }
@@ -1129,7 +1133,6 @@ namespace WinFormsTestApp
                         }
 
                         strResult += strAdd;
-                        nCriticalCount += nIssueCount;
                     }
                     else
                     {

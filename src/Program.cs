@@ -97,7 +97,9 @@ namespace WinFormsTestApp
             string strRetVal = "";
             int nNumProc = 0;
 
-            // The totals are summed here, not in GetProcessorInfo.
+            // The totals are summed here, not in GetProcessorInfo, afresh on each call.
+            nTotalLogicalCores = 0;
+            nTotalPhysicalCores = 0;
             foreach (Processor p in Processors)
             {
                 nNumProc++;
@@ -207,7 +209,9 @@ namespace WinFormsTestApp
 
 
             // Any value other than AMD64 or x86 is stored unchanged.
-            if (Environment.GetEnvironmentVariable("Processor_Architecture") == "AMD64")
+            // A 32-bit process on 64-bit Windows sees x86 here, and the OS's AMD64 in
+            // PROCESSOR_ARCHITEW6432.
+            if (Environment.GetEnvironmentVariable("Processor_Architecture") == "AMD64" || Environment.GetEnvironmentVariable("PROCESSOR_ARCHITEW6432") == "AMD64")
             {
                 this.strOSBitDepth = "64 Bit";
             }
@@ -279,11 +283,11 @@ namespace WinFormsTestApp
             // so the checks below see the finished files.
             if (!File.Exists(strXMLpath))
             {
-                dxDiagXML = new RunEXE("dxdiag.exe", "/dontskip /whql:off /64bit /x " + strXMLpath);
+                dxDiagXML = new RunEXE("dxdiag.exe", "/dontskip /whql:off /64bit /x \"" + strXMLpath + "\"");
             }
             if (!File.Exists(strTXTpath))
             {
-                dxDiagTxt = new RunEXE("dxdiag.exe", "/dontskip /whql:off /64bit /t " + strTXTpath);
+                dxDiagTxt = new RunEXE("dxdiag.exe", "/dontskip /whql:off /64bit /t \"" + strTXTpath + "\"");
             }
             if (File.Exists(strTXTpath))
             {
@@ -293,6 +297,7 @@ namespace WinFormsTestApp
                 {
                     dxDiagList.Add(strRetLine.Trim());
                 }
+                strReader.Close();
             }
             if (File.Exists(strXMLpath))
             {
@@ -564,14 +569,17 @@ namespace WinFormsTestApp
                         if (kClient != null)
                         {
                             strVersion = (string)kClient.GetValue("Version", "");
+                            kClient.Close();
                         }
                     }
                     if (strVersion != "")
                     {
                         DOTNET_Versions.Add(new DOTNETVersion(strVersion));
                     }
+                    cKey.Close();
                 }
             }
+            dotNetKey.Close();
             // Returns the default 0 when the key exists but has no Release value. A nonzero
             // release is added after the versions read from the key names.
             int nRelease = (int)Microsoft.Win32.Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\NET Framework Setup\\NDP\\v4\\Client", "Release", 0);

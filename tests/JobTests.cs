@@ -44,6 +44,8 @@ namespace WinFormsTestApp.Tests
         [Fact]
         public void StartFillsTheWindowFromThisComputerAndTheRequirements()
         {
+            // The test command's temp folder has a space, which dxdiag's report paths must keep.
+            Assert.Contains(" ", Path.GetTempPath());
             Assert.StartsWith("Number of Processors: ", Find<TextBox>("ProcessorData").Text);
             Assert.Contains("Processor Number 1", Find<TextBox>("ProcessorData").Text);
             Assert.Equal(new[] { "2025", "2022" }, Find<ComboBox>("Year").Items.Cast<string>());

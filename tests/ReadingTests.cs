@@ -58,6 +58,15 @@ namespace WinFormsTestApp.Tests
         }
 
         [Fact]
+        public void ProcessorTotalsStayTheSameOnEachReading()
+        {
+            ProcessorInfo processors = new ProcessorInfo();
+            string strFirst = processors.ToString();
+
+            Assert.Equal(strFirst, processors.ToString());
+        }
+
+        [Fact]
         public void DirectXReportGivesADisplayPerCard()
         {
             Guid guid = Guid.NewGuid();
