@@ -71,23 +71,6 @@ namespace WinFormsTestApp.Tests
             Assert.Equal(bBlocked ? Message("RequiredOSBitDepth", "Product", "64 Bit", strBitDepth, "2025") : "", app.results.GetResults(Form1.Level.Blocking));
         }
 
-        [Fact]
-        public void A32BitProcessOn64BitWindowsRecordsA64BitOS()
-        {
-            string strArchitecture = System.Environment.GetEnvironmentVariable("Processor_Architecture");
-            System.Environment.SetEnvironmentVariable("Processor_Architecture", "x86");
-            System.Environment.SetEnvironmentVariable("PROCESSOR_ARCHITEW6432", "AMD64");
-            try
-            {
-                Assert.Equal("64 Bit", new OperatingSystem().strOSBitDepth);
-            }
-            finally
-            {
-                System.Environment.SetEnvironmentVariable("Processor_Architecture", strArchitecture);
-                System.Environment.SetEnvironmentVariable("PROCESSOR_ARCHITEW6432", null);
-            }
-        }
-
         private void SetProcessor(double dGHz, uint nPhysicalCores, uint nLogicalCores)
         {
             computer.Processors.Processors = new List<Processor> { new Processor() { dMaxClockSpeed = dGHz } };

@@ -67,6 +67,23 @@ namespace WinFormsTestApp.Tests
         }
 
         [Fact]
+        public void A32BitProcessOn64BitWindowsRecordsA64BitOS()
+        {
+            string strArchitecture = Environment.GetEnvironmentVariable("Processor_Architecture");
+            Environment.SetEnvironmentVariable("Processor_Architecture", "x86");
+            Environment.SetEnvironmentVariable("PROCESSOR_ARCHITEW6432", "AMD64");
+            try
+            {
+                Assert.Equal("64 Bit", new OperatingSystem().strOSBitDepth);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("Processor_Architecture", strArchitecture);
+                Environment.SetEnvironmentVariable("PROCESSOR_ARCHITEW6432", null);
+            }
+        }
+
+        [Fact]
         public void DirectXReportGivesADisplayPerCard()
         {
             Guid guid = Guid.NewGuid();
