@@ -420,10 +420,10 @@ namespace WinFormsTestApp
                 // Get Display Requirements
                 string strResult = "";
                 string strDisplayResult = "";
-                // Despite its name, this stays true only while every display meets both the
-                // required and the recommended level, or when there are no displays. In that case
-                // the method returns an empty string.
-                bool bSomeDisplayFails = true;
+                // This stays true only while every display meets both the required and the
+                // recommended level, or when there are no displays. In that case the method returns
+                // an empty string.
+                bool bAllDisplaysMeetRecommended = true;
                 string strDisplaysMeetRequired = "";
                 string strDisplaysMeetRecommended = "";
                 int nDisplayNum = 0;
@@ -462,17 +462,17 @@ namespace WinFormsTestApp
                     if (!bMeetsRequired)
                     {
                         strDisplayResult += strDisplayTitle + strTextResults;
-                        bSomeDisplayFails = false;
+                        bAllDisplaysMeetRecommended = false;
                     }
                     else
                     {
                         strDisplayResult += strDisplayTitle + strTextResults2;
-                        bSomeDisplayFails &= bMeetsRecommended;
+                        bAllDisplaysMeetRecommended &= bMeetsRecommended;
                     }
 
                     nDisplayNum++;
                 }
-                if (bSomeDisplayFails)
+                if (bAllDisplaysMeetRecommended)
                 {
                     strDisplayResult = "";
                 }
@@ -496,7 +496,7 @@ namespace WinFormsTestApp
             /// DisplayResult. The returned string holds only the last failing message, or "" when
             /// nothing failed.
             /// </summary>
-            private string CompareDisplay(Display display, Display DisplayStandard, string strGetStringPrefix, Form1.DisplayResult Display)
+            private string CompareDisplay(Display display, Display DisplayStandard, string strGetStringPrefix, Form1.DisplayResult displayResult)
             {
                 string strDisplayTitle = string.Format(MessageStrings.GetString("DisplayIdentification"), Name, display.strAdapterName, display.strMonitor, display.strMonitorModel, display.strOutputType);
                 string strResult = "";
@@ -508,42 +508,42 @@ namespace WinFormsTestApp
                     // "RequiredHorizontalResolution" or "RecommendedHorizontalResolution". Both
                     // variants must exist in MessageStrings.xml.
                     strResult = string.Format(MessageStrings.GetString(strGetStringPrefix + "HorizontalResolution"), Name, display.nHorizontalResolution, DisplayStandard.nHorizontalResolution);
-                    Display.AddResult(strResult, MessageStrings.GetLevel(strGetStringPrefix + "HorizontalResolution"), strDisplayTitle);
+                    displayResult.AddResult(strResult, MessageStrings.GetLevel(strGetStringPrefix + "HorizontalResolution"), strDisplayTitle);
                 }
 
                 // Check Vertical Resolution
                 if (display.nVerticalResolution < DisplayStandard.nVerticalResolution)
                 {
                     strResult = string.Format(MessageStrings.GetString(strGetStringPrefix + "VerticalResolution"), Name, display.nVerticalResolution, DisplayStandard.nVerticalResolution);
-                    Display.AddResult(strResult, MessageStrings.GetLevel(strGetStringPrefix + "VerticalResolution"), strDisplayTitle);
+                    displayResult.AddResult(strResult, MessageStrings.GetLevel(strGetStringPrefix + "VerticalResolution"), strDisplayTitle);
                 }
 
                 // Check BitsPerPixel
                 if (display.nBitsPerPixel < DisplayStandard.nBitsPerPixel)
                 {
                     strResult = string.Format(MessageStrings.GetString(strGetStringPrefix + "BitsPerPixel"), Name, display.nBitsPerPixel, DisplayStandard.nBitsPerPixel);
-                    Display.AddResult(strResult, MessageStrings.GetLevel(strGetStringPrefix + "BitsPerPixel"), strDisplayTitle);
+                    displayResult.AddResult(strResult, MessageStrings.GetLevel(strGetStringPrefix + "BitsPerPixel"), strDisplayTitle);
                 }
 
                 // Check DirectX Support
                 if (this.ConvertDirectXString(display.strDirectXVersion) < ConvertDirectXString(DisplayStandard.strDirectXVersion))
                 {
                     strResult = string.Format(MessageStrings.GetString(strGetStringPrefix + "DirectXVersion"), Name, display.strDirectXVersion, DisplayStandard.strDirectXVersion);
-                    Display.AddResult(strResult, MessageStrings.GetLevel(strGetStringPrefix + "DirectXVersion"), strDisplayTitle);
+                    displayResult.AddResult(strResult, MessageStrings.GetLevel(strGetStringPrefix + "DirectXVersion"), strDisplayTitle);
                 }
 
                 // Check Dedicated Memory
                 if (display.nDedicatedMemory < DisplayStandard.nDedicatedMemory)
                 {
                     strResult = string.Format(MessageStrings.GetString(strGetStringPrefix + "DedicatedMemory"), Name, display.nDedicatedMemory, DisplayStandard.nDedicatedMemory);
-                    Display.AddResult(strResult, MessageStrings.GetLevel(strGetStringPrefix + "DedicatedMemory"), strDisplayTitle);
+                    displayResult.AddResult(strResult, MessageStrings.GetLevel(strGetStringPrefix + "DedicatedMemory"), strDisplayTitle);
                 }
 
                 // Check Total Memory
                 if (display.nTotalMemory < DisplayStandard.nTotalMemory)
                 {
                     strResult = string.Format(MessageStrings.GetString(strGetStringPrefix + "TotalMemory"), Name, display.nTotalMemory, DisplayStandard.nTotalMemory);
-                    Display.AddResult(strResult, MessageStrings.GetLevel(strGetStringPrefix + "TotalMemory"), strDisplayTitle);
+                    displayResult.AddResult(strResult, MessageStrings.GetLevel(strGetStringPrefix + "TotalMemory"), strDisplayTitle);
                 }
                 return strResult;
             }
@@ -693,37 +693,37 @@ namespace WinFormsTestApp
         {
             // The product is found by year and by the "Name (BitDepth)" text built in
             // Year_SelectedIndexChanged. Both format strings must stay identical.
-            App tmp = Apps.Find(x => (x.ProductYear.Equals(Year.SelectedItem.ToString()) && (string.Format("{0} ({1})", x.Name, x.strOSBitDepth)).Equals(ProductList.SelectedItem.ToString())));
-            if (tmp != null)
+            App selectedApp = Apps.Find(x => (x.ProductYear.Equals(Year.SelectedItem.ToString()) && (string.Format("{0} ({1})", x.Name, x.strOSBitDepth)).Equals(ProductList.SelectedItem.ToString())));
+            if (selectedApp != null)
             {
                 Form1.UserStrings Messages = new Form1.UserStrings();
 
                 // Analyze System and produce Standard and Analysis output
-                tmp.results.ClearResults();
-                tmp.DisplayResults.ClearResults();
-                tmp.Compare(ComputerSystem);
+                selectedApp.results.ClearResults();
+                selectedApp.DisplayResults.ClearResults();
+                selectedApp.Compare(ComputerSystem);
 
                 // These strings can be populated with Standard output (below) or changed for the rendered output scenario
-                string strBA = string.Format(Messages.GetString("NoBlockingIssues"), tmp.Name);
-                string strEA = string.Format(Messages.GetString("NoErrorIssues"), tmp.Name);
-                string strWA = string.Format(Messages.GetString("NoWarningIssues"), tmp.Name);
-                string strIA = string.Format(Messages.GetString("NoInfoIssues"), tmp.Name);
+                string strBA = string.Format(Messages.GetString("NoBlockingIssues"), selectedApp.Name);
+                string strEA = string.Format(Messages.GetString("NoErrorIssues"), selectedApp.Name);
+                string strWA = string.Format(Messages.GetString("NoWarningIssues"), selectedApp.Name);
+                string strIA = string.Format(Messages.GetString("NoInfoIssues"), selectedApp.Name);
 
-                if (tmp.results.GetResultsCount(Level.Blocking) != 0)
+                if (selectedApp.results.GetResultsCount(Level.Blocking) != 0)
                 {
-                    strBA = string.Format(Messages.GetString("BlockingIssues"), tmp.Name) + tmp.results.GetResults(Level.Blocking);
+                    strBA = string.Format(Messages.GetString("BlockingIssues"), selectedApp.Name) + selectedApp.results.GetResults(Level.Blocking);
                 }
-                if (tmp.results.GetResultsCount(Level.Error) != 0)
+                if (selectedApp.results.GetResultsCount(Level.Error) != 0)
                 {
-                    strEA = string.Format(Messages.GetString("ErrorIssues"), tmp.Name) + tmp.results.GetResults(Level.Error);
+                    strEA = string.Format(Messages.GetString("ErrorIssues"), selectedApp.Name) + selectedApp.results.GetResults(Level.Error);
                 }
-                if (tmp.results.GetResultsCount(Level.Warning) != 0)
+                if (selectedApp.results.GetResultsCount(Level.Warning) != 0)
                 {
-                    strWA = string.Format(Messages.GetString("WarningIssues"), tmp.Name) + tmp.results.GetResults(Level.Warning);
+                    strWA = string.Format(Messages.GetString("WarningIssues"), selectedApp.Name) + selectedApp.results.GetResults(Level.Warning);
                 }
-                if (tmp.results.GetResultsCount(Level.Info) != 0)
+                if (selectedApp.results.GetResultsCount(Level.Info) != 0)
                 {
-                    strIA = string.Format(Messages.GetString("InfoIssues"), tmp.Name) + tmp.results.GetResults(Level.Info);
+                    strIA = string.Format(Messages.GetString("InfoIssues"), selectedApp.Name) + selectedApp.results.GetResults(Level.Info);
                 }
 
 
@@ -731,11 +731,11 @@ namespace WinFormsTestApp
                 // Write .XML Debug Output
                 XElement xe = new XElement("Application");
                 XAttribute xa;
-                xa = new XAttribute("Name", tmp.Name);
+                xa = new XAttribute("Name", selectedApp.Name);
                 xe.Add(xa);
-                xa = new XAttribute("Year", tmp.ProductYear);
+                xa = new XAttribute("Year", selectedApp.ProductYear);
                 xe.Add(xa);
-                xa = new XAttribute("BitDepth", tmp.strOSBitDepth);
+                xa = new XAttribute("BitDepth", selectedApp.strOSBitDepth);
                 xe.Add(xa);
                 XDocument xdResults = new XDocument(
                     new XProcessingInstruction("xml-stylesheet", "type='text/xsl' href='render.xsl'"),
@@ -750,11 +750,11 @@ namespace WinFormsTestApp
                 if (ReportingLevel.SelectedIndex >= 2) AnalysisResults.Text += strWA;
                 if (ReportingLevel.SelectedIndex >= 3) AnalysisResults.Text += strIA;
 
-                DisplayAnalysis.Text = tmp.DisplayResults.GetResults(ReportingLevel.SelectedIndex);
+                DisplayAnalysis.Text = selectedApp.DisplayResults.GetResults(ReportingLevel.SelectedIndex);
 
                 int nCriticalApplicationCount = 0, nCriticalDisplayCount = 0;
-                string strCriticalApplication = tmp.results.GetCriticalResults(out nCriticalApplicationCount);
-                string strCriticalDisplays = tmp.DisplayResults.GetCriticalResults(out nCriticalDisplayCount);
+                string strCriticalApplication = selectedApp.results.GetCriticalResults(out nCriticalApplicationCount);
+                string strCriticalDisplays = selectedApp.DisplayResults.GetCriticalResults(out nCriticalDisplayCount);
                 tbCriticalIssues.Clear();
                 if (nCriticalApplicationCount + nCriticalDisplayCount > 0)
                 {
@@ -769,15 +769,15 @@ namespace WinFormsTestApp
                 }
                 else
                 {
-                    tbCriticalIssues.Text = string.Format(Messages.GetString("NoCriticalIssues"), tmp.Name);
+                    tbCriticalIssues.Text = string.Format(Messages.GetString("NoCriticalIssues"), selectedApp.Name);
                 }
 
                 // Application findings go in first. Each display then adds its own Display element
                 // and appends its findings to the same Blocking, Errors, Warnings and Information
                 // sections, which are created only once.
-                xdResults = tmp.results.ToXML(xdResults);
+                xdResults = selectedApp.results.ToXML(xdResults);
 
-                foreach (Form1.DisplayResult Display in tmp.DisplayResults.Display)
+                foreach (Form1.DisplayResult Display in selectedApp.DisplayResults.Display)
                 {
                     xdResults = Display.ToXML(xdResults);
                 }
@@ -785,7 +785,7 @@ namespace WinFormsTestApp
                 string strXMLPath;
                 // The report goes to the temp folder as Name_Year_BitDepth.xml and is overwritten
                 // on each run for the same product.
-                strXMLPath = string.Format("{0}{1}_{2}_{3}.xml", System.IO.Path.GetTempPath(), tmp.Name, tmp.ProductYear, tmp.strOSBitDepth);
+                strXMLPath = string.Format("{0}{1}_{2}_{3}.xml", System.IO.Path.GetTempPath(), selectedApp.Name, selectedApp.ProductYear, selectedApp.strOSBitDepth);
                 xdResults.Save(strXMLPath);
 
                 // The stylesheet instruction uses a relative href, so the stylesheet must sit
@@ -831,8 +831,8 @@ namespace WinFormsTestApp
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AboutBox1 x = new AboutBox1();
-            x.Show();
+            AboutBox1 aboutBox = new AboutBox1();
+            aboutBox.Show();
         }
 
         private void fileToolStripMenuItem_Click(object sender, EventArgs e)
@@ -902,8 +902,8 @@ namespace WinFormsTestApp
                 uint nMemory = 0;
                 try
                 {
-                    ManagementObjectSearcher myOEjectSearchet = new ManagementObjectSearcher("root\\CIMV2", "SELECT TotalPhysicalMemory FROM Win32_ComputerSystem");
-                    foreach (ManagementObject Memory in myOEjectSearchet.Get())
+                    ManagementObjectSearcher memoryQuery = new ManagementObjectSearcher("root\\CIMV2", "SELECT TotalPhysicalMemory FROM Win32_ComputerSystem");
+                    foreach (ManagementObject Memory in memoryQuery.Get())
                     {
                         double dMemory;
                         if (double.TryParse(Convert.ToString(Memory["TotalPhysicalMemory"]), out dMemory))

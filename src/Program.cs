@@ -264,7 +264,7 @@ namespace WinFormsTestApp
 
     public class InfoFromDirectX
     {
-        public string strDirextXVer;
+        public string strDirectXVer;
         public double dDirectXVer;
         public XDocument xdDirectX;
         RunEXE dxDiagTxt;
@@ -317,30 +317,30 @@ namespace WinFormsTestApp
             int nFirstAudioCard = dxDiagList.IndexOf(dxDiagList.Find(x => x.Contains("Sound Devices"))) - 2;
             // Both labels must be present. Find returns null when a label is missing,
             // IndexOf(null) then gives -1, and GetRange throws on the resulting range.
-            List<string> sList = dxDiagList.GetRange(nFirstVideoCard, nFirstAudioCard - nFirstVideoCard);
-            List<List<string>> mList = new List<List<string>>();
+            List<string> videoSection = dxDiagList.GetRange(nFirstVideoCard, nFirstAudioCard - nFirstVideoCard);
+            List<List<string>> cardSections = new List<List<string>>();
 
             // Blocks are cut from the end of the list, so removing one never shifts the indexes of
             // the blocks still to be found. The result lists adapters in the reverse of their
             // order in the report.
-            while (sList.Count() > 0)
+            while (videoSection.Count() > 0)
             {
-                int nIndexStart = sList.LastIndexOf(sList.FindLast(x => x.Contains("Card name:")));
-                int nIndexLength = sList.Count() - nIndexStart;
+                int nIndexStart = videoSection.LastIndexOf(videoSection.FindLast(x => x.Contains("Card name:")));
+                int nIndexLength = videoSection.Count() - nIndexStart;
 
                 // if the "Last" item isn't found, use the first one...
                 if (nIndexStart == -1)
                 {
-                    nIndexStart = sList.IndexOf(dxDiagList.Find(x => x.Contains("Card name:")));
-                    nIndexLength = sList.Count();
+                    nIndexStart = videoSection.IndexOf(dxDiagList.Find(x => x.Contains("Card name:")));
+                    nIndexLength = videoSection.Count();
                 }
-                mList.Add(sList.GetRange(nIndexStart, nIndexLength));
+                cardSections.Add(videoSection.GetRange(nIndexStart, nIndexLength));
 
-                sList.RemoveRange(nIndexStart, nIndexLength);
+                videoSection.RemoveRange(nIndexStart, nIndexLength);
             }
 
 
-            foreach (List<string> strDisplay in mList)
+            foreach (List<string> strDisplay in cardSections)
             {
                 string strCurrentMode = GetValue("Current Mode:", strDisplay);
                 // Splits on each of the characters ( ) x space b i t H z. A mode written like
