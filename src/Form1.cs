@@ -49,9 +49,9 @@ namespace WinFormsTestApp
                     foreach (XElement xe in xdoc.Descendants("Application"))
                     {
                         Apps.Add(new App(xe));
-                        if (years.Contains(xe.Attribute("ProductYear").Value.ToString()) == false)
+                        if (years.Contains(xe.Attribute("ProductYear").Value) == false)
                         {
-                            years.Add(xe.Attribute("ProductYear").Value.ToString());
+                            years.Add(xe.Attribute("ProductYear").Value);
                         }
                     }
                 }
@@ -95,7 +95,7 @@ namespace WinFormsTestApp
                 {
                     try
                     {
-                        if (uint.TryParse(xAttrib.Value.ToString(), out n) == false)
+                        if (uint.TryParse(xAttrib.Value, out n) == false)
                         {
                             n = 0;
                         }
@@ -114,7 +114,7 @@ namespace WinFormsTestApp
                 {
                     try
                     {
-                        if (double.TryParse(xAttrib.Value.ToString(), out n) == false)
+                        if (double.TryParse(xAttrib.Value, out n) == false)
                         {
                             n = 0.0;
                         }
@@ -154,9 +154,9 @@ namespace WinFormsTestApp
             public App(XElement xe)
             {
                 //Attribues home
-                Name = xe.Attribute("Name").Value.ToString();
-                ProductYear = xe.Attribute("ProductYear").Value.ToString();
-                strOSBitDepth = xe.Attribute("BitDepth").Value.ToString();
+                Name = xe.Attribute("Name").Value;
+                ProductYear = xe.Attribute("ProductYear").Value;
+                strOSBitDepth = xe.Attribute("BitDepth").Value;
 
                 // Minimum Processor Requirements
                 RequiredProc = new Processor()
@@ -182,7 +182,7 @@ namespace WinFormsTestApp
                 // Minimum Displays Requirements
                 RequiredDisplay = new Display()
                 {
-                    strDirectXVersion = xe.Element("Displays").Element("Minimum").Attribute("DirectXVersion").Value.ToString(),
+                    strDirectXVersion = xe.Element("Displays").Element("Minimum").Attribute("DirectXVersion").Value,
                     nDedicatedMemory = GetXMLAttributeUINT(xe.Element("Displays").Element("Minimum").Attribute("DedicatedMemory")),
                     nBitsPerPixel = GetBitsPerPixel(xe.Element("Displays").Element("Minimum").Attribute("BitsPerPixel").Value),
                     nHorizontalResolution = GetXMLAttributeUINT(xe.Element("Displays").Element("Minimum").Attribute("HorizontalResolution")),
@@ -194,7 +194,7 @@ namespace WinFormsTestApp
                 // Recommended Displays Requirements
                 RecommendedDisplay = new Display()
                 {
-                    strDirectXVersion = xe.Element("Displays").Element("Recommended").Attribute("DirectXVersion").Value.ToString(),
+                    strDirectXVersion = xe.Element("Displays").Element("Recommended").Attribute("DirectXVersion").Value,
                     nDedicatedMemory = GetXMLAttributeUINT(xe.Element("Displays").Element("Recommended").Attribute("DedicatedMemory")),
                     nBitsPerPixel = GetBitsPerPixel(xe.Element("Displays").Element("Recommended").Attribute("BitsPerPixel").Value),
                     nHorizontalResolution = GetXMLAttributeUINT(xe.Element("Displays").Element("Recommended").Attribute("HorizontalResolution")),
@@ -212,10 +212,10 @@ namespace WinFormsTestApp
                     // Create a "Required" OS cluase for this Operating System
                     OS.Add(new OperatingSystem()
                     {
-                        nMinOSBuild = ((int)(GetXMLAttributeUINT(xeOSes.Element("Minimum").Attribute("OSBuild")))),
-                        nMaxOSBuild = ((int)(GetXMLAttributeUINT(xeOSes.Element("Maximum").Attribute("OSBuild")))),
-                        nOSMajor = ((int)(GetXMLAttributeUINT(xeOSes.Element("Minimum").Attribute("OSMajor")))),
-                        nOSMinor = ((int)(GetXMLAttributeUINT(xeOSes.Element("Minimum").Attribute("OSMinor")))),
+                        nMinOSBuild = (int)GetXMLAttributeUINT(xeOSes.Element("Minimum").Attribute("OSBuild")),
+                        nMaxOSBuild = (int)GetXMLAttributeUINT(xeOSes.Element("Maximum").Attribute("OSBuild")),
+                        nOSMajor = (int)GetXMLAttributeUINT(xeOSes.Element("Minimum").Attribute("OSMajor")),
+                        nOSMinor = (int)GetXMLAttributeUINT(xeOSes.Element("Minimum").Attribute("OSMinor")),
                         strOSString = xeOSes.Element("Minimum").Attribute("Name").Value,
                         strOSServicePack = "",
                         nOSBuild = 0,
@@ -264,7 +264,7 @@ namespace WinFormsTestApp
                         {
                             // A one-part version gains a trailing zero so it lines up with
                             // two-part codes: "4" gives 40, just as "4.0" does.
-                            nOld = System.Convert.ToUInt32(strVersion.Split(".".ToCharArray())[0].ToString() + "0");
+                            nOld = System.Convert.ToUInt32(strVersion.Split(".".ToCharArray())[0] + "0");
                         }
                         else
                         {
@@ -272,7 +272,7 @@ namespace WinFormsTestApp
                             //      Because the Release value is a 4-byte integer (Int32 / DWORD), and .NET Framework 4.5.1 provides an additional entry 394271, 
                             //      you should not use a method such as Int32.TryParse(String) to convert the string to an integer.Instead, 
                             //      use ToUInt32(String, IFormatProvider) to ensure the cast to UInt32 (UInt32 / DWORD)
-                            nOld = System.Convert.ToUInt32(strVersion.Split(".".ToCharArray())[0].ToString() + strVersion.Split(".".ToCharArray())[1]);
+                            nOld = System.Convert.ToUInt32(strVersion.Split(".".ToCharArray())[0] + strVersion.Split(".".ToCharArray())[1]);
                         }
                         RequiredDOTNET = new DOTNETVersion(strVersion);
                         RequiredDOTNET.dwReleaseDWORD_Actual = nOld;
@@ -312,7 +312,7 @@ namespace WinFormsTestApp
                 else if (RecommendedProc.dMaxClockSpeed > computer.Processors.Processors[0].dMaxClockSpeed)
                 {
                     double dPercentMeasure = (100 * computer.Processors.Processors[0].dMaxClockSpeed) / RecommendedProc.dMaxClockSpeed;
-                    strResult = string.Format(MessageStrings.GetString("RecommendedProcessorSpeed"), Name, RecommendedProc.dMaxClockSpeed, computer.Processors.Processors[0].dMaxClockSpeed, ((uint)dPercentMeasure).ToString()); ;
+                    strResult = string.Format(MessageStrings.GetString("RecommendedProcessorSpeed"), Name, RecommendedProc.dMaxClockSpeed, computer.Processors.Processors[0].dMaxClockSpeed, ((uint)dPercentMeasure).ToString());
                     results.AddResult(strResult, strSubsystem, MessageStrings.GetLevel("RecommendedProcessorSpeed"));
                 }
 
@@ -612,7 +612,7 @@ namespace WinFormsTestApp
                 }
                 else if (RequiredDOTNET.dwReleaseDWORD_Actual < 1000)
                 {
-                    bool found = (computer.DOTNET.DOTNET_Versions.Find(f => (f.dwReleaseDWORD_Actual == RequiredDOTNET.dwReleaseDWORD_Actual)) != null ? true : false);
+                    bool found = computer.DOTNET.DOTNET_Versions.Find(f => (f.dwReleaseDWORD_Actual == RequiredDOTNET.dwReleaseDWORD_Actual)) != null;
                     if (!found)
                     {
                         strResult = string.Format(MessageStrings.GetString("RequiredDOTNET_Below4.5"), Name, RequiredDOTNET.strReleaseName, computer.DOTNET.InstalledDOTNETVersions());
@@ -621,7 +621,7 @@ namespace WinFormsTestApp
                 }
                 else
                 {
-                    bool found = (computer.DOTNET.DOTNET_Versions.Find(f => (f.dwReleaseDWORD_Actual >= RequiredDOTNET.dwReleaseDWORD_Actual)) != null ? true : false);
+                    bool found = computer.DOTNET.DOTNET_Versions.Find(f => (f.dwReleaseDWORD_Actual >= RequiredDOTNET.dwReleaseDWORD_Actual)) != null;
                     if (!found)
                     {
                         strResult = string.Format(MessageStrings.GetString("RequiredDOTNET_4.5Above"), Name, RequiredDOTNET.strReleaseName, computer.DOTNET.InstalledDOTNETVersions());
@@ -730,13 +730,9 @@ namespace WinFormsTestApp
 
                 // Write .XML Debug Output
                 XElement xe = new XElement("Application");
-                XAttribute xa;
-                xa = new XAttribute("Name", selectedApp.Name);
-                xe.Add(xa);
-                xa = new XAttribute("Year", selectedApp.ProductYear);
-                xe.Add(xa);
-                xa = new XAttribute("BitDepth", selectedApp.strOSBitDepth);
-                xe.Add(xa);
+                xe.Add(new XAttribute("Name", selectedApp.Name));
+                xe.Add(new XAttribute("Year", selectedApp.ProductYear));
+                xe.Add(new XAttribute("BitDepth", selectedApp.strOSBitDepth));
                 XDocument xdResults = new XDocument(
                     new XProcessingInstruction("xml-stylesheet", "type='text/xsl' href='render.xsl'"),
                     xe
@@ -782,10 +778,9 @@ namespace WinFormsTestApp
                     xdResults = Display.ToXML(xdResults);
                 }
 
-                string strXMLPath;
                 // The report goes to the temp folder as Name_Year_BitDepth.xml and is overwritten
                 // on each run for the same product.
-                strXMLPath = string.Format("{0}{1}_{2}_{3}.xml", System.IO.Path.GetTempPath(), selectedApp.Name, selectedApp.ProductYear, selectedApp.strOSBitDepth);
+                string strXMLPath = string.Format("{0}{1}_{2}_{3}.xml", System.IO.Path.GetTempPath(), selectedApp.Name, selectedApp.ProductYear, selectedApp.strOSBitDepth);
                 xdResults.Save(strXMLPath);
 
                 // The stylesheet instruction uses a relative href, so the stylesheet must sit
@@ -809,7 +804,7 @@ namespace WinFormsTestApp
             {
                 if (app.ProductYear == Year.SelectedItem.ToString())
                 {
-                    ProductList.Items.Add(string.Format("{0} ({1})", app.Name.ToString(), app.strOSBitDepth));
+                    ProductList.Items.Add(string.Format("{0} ({1})", app.Name, app.strOSBitDepth));
                 }
             }
             if (ProductList.Items.Count > 0)
@@ -1163,7 +1158,6 @@ namespace WinFormsTestApp
                     }
                     if (nLevel >= 1)
                     {
-                        int nErrorCount = Display.GetResultCount(Level.Error);
                         if (Display.GetResultCount(Level.Error) > 0)
                         {
                             strResult += MessageStrings.GetString("DisplayError") + Display.GetResults(Level.Error);
@@ -1273,11 +1267,11 @@ namespace WinFormsTestApp
                 {
                     if (xdStringDoc.Element("MessageStrings").Element(strStringToRetrieve).Element(strLanguage) != null)
                     {
-                        strRetVal = xdStringDoc.Element("MessageStrings").Element(strStringToRetrieve).Element(strLanguage).Value.ToString();
+                        strRetVal = xdStringDoc.Element("MessageStrings").Element(strStringToRetrieve).Element(strLanguage).Value;
                     }
                     else if (xdStringDoc.Element("MessageStrings").Element(strStringToRetrieve).Element(this.strDefaultLanguage) != null)
                     {
-                        strRetVal = xdStringDoc.Element("MessageStrings").Element(strStringToRetrieve).Element(strDefaultLanguage).Value.ToString();
+                        strRetVal = xdStringDoc.Element("MessageStrings").Element(strStringToRetrieve).Element(strDefaultLanguage).Value;
                     }
                 }
                 return strRetVal;

@@ -18,7 +18,6 @@ namespace WinFormsTestApp
         [STAThread]
         static void Main()
         {
-            SysProperty test = new SysProperty();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new Form1());
@@ -205,7 +204,7 @@ namespace WinFormsTestApp
             nOSBuild = os.Version.Build;
             nMinOSBuild = 0;
             // The default range 0 to 65535 accepts any 16-bit build number.
-            nMaxOSBuild = 65535;
+            nMaxOSBuild = ushort.MaxValue;
 
 
             // Any value other than AMD64 or x86 is stored unchanged.
@@ -404,7 +403,7 @@ namespace WinFormsTestApp
                     strMonitor = GetValue("Monitor Name:", strDisplay),
                     strOutputType = GetValue("Output Type:", strDisplay),
                     strMonitorModel = GetValue("Monitor Model:", strDisplay),
-                    bInUse = (true),
+                    bInUse = true,
                 });
             }
 
@@ -459,7 +458,7 @@ namespace WinFormsTestApp
             foreach (XElement LogDrive in xdDirectX.Root.Element("LogicalDisks").Descendants("LogicalDisk"))
             {
                 LogicalDrives.Add(new LogicalDrive());
-                LogicalDrives.Last().strName = String.Format("{0}", LogDrive.Element("DriveLetter").Value);
+                LogicalDrives.Last().strName = LogDrive.Element("DriveLetter").Value;
                 if (LogDrive.Element("FreeSpace") != null)
                 {
                     ulong nFree = 0;
@@ -543,7 +542,7 @@ namespace WinFormsTestApp
 
             // Uses the invariant culture so the "." parses as a decimal point in every locale.
             // Major 11 and minor 0 give 11.0.
-            this.dVersion = Convert.ToDouble(String.Format("{0}.{1}", nMajor.ToString(), nMinor.ToString()), System.Globalization.CultureInfo.InvariantCulture);
+            this.dVersion = Convert.ToDouble(String.Format("{0}.{1}", nMajor, nMinor), System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 
@@ -721,7 +720,7 @@ namespace WinFormsTestApp
             }
             finally
             {
-                if (prc != null) { ((IDisposable)prc).Dispose(); }
+                if (prc != null) { prc.Dispose(); }
             }
         }
         public bool ReturnContains(string strSubstring)
