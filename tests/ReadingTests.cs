@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml.Linq;
 using WinFormsTestApp;
@@ -96,7 +97,7 @@ namespace WinFormsTestApp.Tests
                 "-------------", "Sound Devices", "-------------" });
 
             InfoFromDirectX dx = new InfoFromDirectX(guid);
-            var displays = dx.DisplayInfo();
+            List<Display> displays = dx.DisplayInfo();
 
             Assert.NotNull(dx.xdDirectX);
             Assert.Equal(2, displays.Count);
